@@ -1,0 +1,9 @@
+namespace Engine.Renderer
+{
+    /// <summary>
+    /// A particle emitter of a particle system.
+    /// </summary>
+    public class ParticleEmitter
+    {
+    }
+}
