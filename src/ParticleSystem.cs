@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing.Design;
+using Engine.Renderer.Editor;
 
 namespace Engine.Renderer
 {
@@ -9,13 +12,15 @@ namespace Engine.Renderer
     public class ParticleSystem
     {
         /// <summary>
-        /// The system's affectors.
+        /// The system's affectors, edited in place by the collection editor.
         /// </summary>
+        [Editor(typeof(ParticleAffectorsCollectionEditor), typeof(UITypeEditor))]
         public List<ParticleAffector> Affectors { get; } = new List<ParticleAffector>();
 
         /// <summary>
-        /// The system's emitters.
+        /// The system's emitters, edited in place by the collection editor.
         /// </summary>
+        [Editor(typeof(ParticleEmittersCollectionEditor), typeof(UITypeEditor))]
         public List<ParticleEmitter> Emitters { get; } = new List<ParticleEmitter>();
 
         /// <summary>
