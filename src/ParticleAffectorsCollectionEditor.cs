@@ -47,8 +47,8 @@ namespace Engine.Renderer.Editor
         protected override void DestroyInstance(object instance)
         {
             ParticleSystem particleSystem = (ParticleSystem)Context.Instance;
-            ParticleAffector particleEmitter = (ParticleAffector)instance;
-            particleSystem._EditorDestroyAffector( particleEmitter );
+            ParticleAffector particleAffector = (ParticleAffector)instance;
+            particleSystem._EditorDestroyAffector( particleAffector );
         }
 
         /// <summary>
@@ -62,12 +62,12 @@ namespace Engine.Renderer.Editor
             //First destroy any old items
             for (int i = 0; i < particleSystem.Affectors.Count; i++)
             {
-                ParticleAffector particleEmitter = particleSystem.Affectors[ i ];
+                ParticleAffector particleAffector = particleSystem.Affectors[ i ];
                 // An affector absent from the edited array was removed in the dialog, so it is
                 // destroyed through the system rather than left in its list.
-                if (Array.IndexOf( value, particleEmitter ) == -1)
+                if (Array.IndexOf( value, particleAffector ) == -1)
                 {
-                    particleSystem._EditorDestroyAffector( particleEmitter );
+                    particleSystem._EditorDestroyAffector( particleAffector );
                     // Destroying it shifts the following entries down one place, so the same index
                     // is checked again; without this the next affector would be skipped.
                     i--;
